@@ -1,4 +1,3 @@
-using BlockStructs;
 using UnityEngine;
 
 /// <summary>

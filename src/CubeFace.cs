@@ -1,4 +1,3 @@
-using BlockStructs;
 using UnityEngine;
 /// <summary>
 /// Values are set explicitly, 0 to 5, so a face can round-trip through an int.

@@ -14,8 +14,7 @@ public static class MyExtensions
 		return System.Linq.Enumerable.Contains(set, value);
 	}
 	/// <summary>
-	/// Only the comparison with the last element of the set decides the result, since each pass
-	/// overwrites checksPositive; with an empty set it returns false.
+	/// True when value equals every element of the set; an empty set gives false.
 	/// </summary>
 	public static bool IsEqualToAllIn<T>
 	(this T value, params T[] set)
@@ -29,7 +28,7 @@ public static class MyExtensions
 			}
 			else
 			{
-				checksPositive = false;
+				return false;
 			}
 		}
 		return checksPositive;

@@ -1,4 +1,3 @@
-using BlockStructs;
 using UnityEngine;
 /// <summary>
 /// Same names and numbers as CubeFace, so a cast between the two keeps the face.

@@ -44,6 +44,8 @@ public class WorldGenerator : MonoBehaviour {
 	}
 
 	void Awake() {
+		if(DeletePlayerPrefs)
+			PlayerPrefs.DeleteAll();
 		if(PlayerPrefs.GetInt("FirstR") != 1)
 		{
 			isFirstRun = true;

@@ -8,9 +8,13 @@ using Xunit;
 // Starts of the game as the example makes them, each in a new working folder.
 static class Game
 {
+	static string installed;
+
 	// A new install: a working folder holding a copy of the shipped Assets/Resources.
 	public static string Install()
 	{
+		if (installed != null)
+			Directory.Delete(installed, true);
 		string root = AppContext.BaseDirectory;
 		while (!File.Exists(Path.Combine(root, "Game.slnx")))
 			root = Path.GetDirectoryName(root);
@@ -20,7 +24,7 @@ static class Game
 		foreach (string file in Directory.GetFiles(Path.Combine(root, "Assets", "Resources")))
 			File.Copy(file, Path.Combine(resources, Path.GetFileName(file)));
 		Directory.SetCurrentDirectory(dir);
-		return dir;
+		return installed = dir;
 	}
 
 	// A start of the program (its statics as new), its scene built; loaded unless load is false.

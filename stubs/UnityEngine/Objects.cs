@@ -103,11 +103,10 @@ namespace UnityEngine
 		public byte[] bytes;
 	}
 
-	// A blank texture: the stand-in draws nothing, so only its name and size are kept.
+	// A blank texture: the stand-in draws nothing, so only its name is kept.
 	public class Texture2D : Object
 	{
-		public int width, height;
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { }
 	}
 
 	public class Mesh : Object

@@ -1162,6 +1162,16 @@ public class InventoryGUI : MonoBehaviour {
 					craft_position_state[1,2]= false;
 					craft_position_state[2,2]= false;
 							break;
+			case "StoneWall":
+			case "Gravel":
+			case "BrickWall":
+					for( int i = 0 ; i< 3 ; i ++)
+						for(int j = 0 ; j< 3 ; j++)
+						{
+							craft_position_Blocks[i,j]= null;
+							craft_position_state[i,j]= false;
+						}
+							break;
 			default: 
 					
 							break;

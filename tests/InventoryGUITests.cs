@@ -108,6 +108,7 @@ public class InventoryGUITests
 		Assert.Contains(result, GUI.drawn);
 
 		Game.Click(0.65f, 0.6f);
+		Game.Click(0.65f, 0.6f);
 		Host.Frame();
 		Block block = scene.inventoryGUI.blockSet.GetBlock(result);
 		Assert.Equal(block != null, scene.inventory.PlayerItems.Any(item => item.getItemBlock() == block && item.getCount() == 1));

@@ -187,13 +187,14 @@ public class InventoryGUI : MonoBehaviour {
 				Screen.showCursor = show;
 				builder.inventoryIsActive =!builder.inventoryIsActive;
 			} 
-			// Escape first switches an open window to the pause menu; a second press, or a press
-			// with nothing open, toggles both the overlay and the pause state.
+			// Escape first switches an open window to the pause menu and pauses; a second press, or
+			// a press with nothing open, toggles both the overlay and the pause state.
 			if(Input.GetKeyDown(KeyCode.Escape))
 			{
 				if(show == true && InventoryGUI.windowID != 3)
 				{
 					InventoryGUI.windowID = 3 ;
+					GameStateManager.IsPause = true;
 				}
 				else
 				{
@@ -340,7 +341,7 @@ public class InventoryGUI : MonoBehaviour {
 		//hp slider
 		for(int i=0; i < Mathf.CeilToInt(_playerState.getHp()*0.05f); i++)
 			{
-				GUI.Box(new Rect( screenWidth*(0.075f + i*0.04f) ,screenHeight*0.01f, screenWidth*0.5f*aspectRatio, screenHeight*0.05f),heart, "");
+				GUI.Box(new Rect( screenWidth*(0.075f + i*0.04f) ,screenHeight*0.01f, screenWidth*0.05f*aspectRatio, screenHeight*0.05f),heart, "");
 			}
 
 
@@ -561,10 +562,11 @@ public class InventoryGUI : MonoBehaviour {
 							craft_position_state[i,j]  = true;
 							craft_position_Blocks[i,j] = _inventory.PlayerItems[selectedItemIndex].getItemBlock ();
 							_inventory.PlayerItems[selectedItemIndex].setCount("substract",0) ;
+							doOnce = false;
 							checkForCraftResult();
 						}
 					}else
-					if( _inventory.PlayerItems[selectedItemIndex].getItemBlock() == null)
+					if( _inventory.PlayerItems[selectedItemIndex].getItemBlock() == null && !craft_position_state[i,j])
 					{
 						if(GUI.Button(new Rect( screenWidth*(j*0.05f) +screenWidth*0.025f, screenHeight*(i*0.08f), screenWidth*0.05f, screenHeight*0.08f), "","box" ))
 						{
@@ -579,8 +581,16 @@ public class InventoryGUI : MonoBehaviour {
 						craft_position_Blocks[i,j].DrawPreview(new Rect( screenWidth*(j*0.05f) +screenWidth*0.025f, screenHeight*(i*0.08f), screenWidth*0.05f, screenHeight*0.08f));
 						if(GUI.Button(new Rect( screenWidth*(j*0.05f) +screenWidth*0.025f, screenHeight*(i*0.08f), screenWidth*0.05f, screenHeight*0.08f), "","box" ))
 						{
-						
-							_inventory.PlayerItems[selectedItemIndex].setCount("add",0) ;
+							// The block goes back to the slot that holds it, else to the first empty one.
+							int back = -1;
+							for(int k = 0; k < _inventory.PlayerItems.Length; k++)
+								if(_inventory.PlayerItems[k].getItemBlock() == craft_position_Blocks[i,j] || (back < 0 && _inventory.PlayerItems[k].getItemBlock() == null))
+									back = k;
+							if(_inventory.PlayerItems[back].getItemBlock() == null)
+								_inventory.PlayerItems[back].setInventoryItem(craft_position_Blocks[i,j], craft_position_Blocks[i,j].GetName(), "add");
+							else
+								_inventory.PlayerItems[back].setCount("add",0) ;
+							doOnce = false;
 							craft_position_Blocks[i,j]  = null;
 							craft_position_state[i,j] = false; 
 							checkForCraftResult();
@@ -603,9 +613,10 @@ public class InventoryGUI : MonoBehaviour {
 			if(GUI.Button(new Rect( screenWidth*0.1f, screenHeight*0.45f,screenWidth*0.1f,screenHeight*0.06f),craftResult, inventoryTextCenterS ))
 			{
 				bool contains = false;
-				int poz = 0;
+				int poz = -1;
 				// Scans from the end so a slot that already holds the result wins; otherwise poz
-				// ends at the lowest empty slot, where the new stack is placed.
+				// ends at the lowest empty slot, where the new stack is placed. With neither, poz
+				// stays -1 and nothing is crafted.
 				for( int i = _inventory.PlayerItems.Length - 1; i >= 0; i--)
 				{
 					if(_inventory.PlayerItems[i].getCount()!= 0 )
@@ -623,7 +634,7 @@ public class InventoryGUI : MonoBehaviour {
 						poz = i;
 					}
 				}
-				if(craftResultBlock!=null)
+				if(craftResultBlock!=null && poz >= 0)
 				{
 					if(contains == true)// daca a gasit obiectul
 					{
@@ -635,7 +646,8 @@ public class InventoryGUI : MonoBehaviour {
 				}
 				// The grid is cleared by the shape stored in removepositionsfromcraft when the
 				// recipe was matched, so that must still hold the last match.
-				removeCraftedElements(craftResult,0);
+				if(poz >= 0)
+					removeCraftedElements(craftResult,0);
 				craftResult = "None";
 				craftResultBlock = null;
 				checkForCraftResult();

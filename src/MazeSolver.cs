@@ -93,8 +93,8 @@ public class MazeSolver {
 		distances [2] = calculateDistance (x - 1, z, destinationX, destinationZ);
 		distances [3] = calculateDistance (x, z - 1, destinationX, destinationZ);
 
-		// Cells on the border at 0 or beyond never move, which keeps neighbour indexing within the
-		// array.
+		// Cells on the border never move (those on the last row or column find no open direction),
+		// which keeps neighbour indexing within the array.
 		if (x >= tableSize || z >= tableSize || z <= 0 || x <= 0) {
 			return new int[,] { { x, z} };
 		}
@@ -167,7 +167,7 @@ public class MazeSolver {
 	public bool isPointInDirectionOpen(int x, int z, int direction)
 	{
 		//is there a point is that direction?? No: return false
-		if (x + 1 > tableSize || z + 1 > tableSize || z - 1 < 0 || x - 1 < 0) {
+		if (x + 1 >= tableSize || z + 1 >= tableSize || z - 1 < 0 || x - 1 < 0) {
 			return false;
 		}
 		//is that point open? yes: return true

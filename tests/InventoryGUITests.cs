@@ -82,6 +82,18 @@ public class InventoryGUITests
 		Assert.Equal(63, scene.inventory.PlayerItems[4].getCount());
 		ClickGridCell(1, 1);
 		Assert.Equal(64, scene.inventory.PlayerItems[4].getCount());
+
+		// A block goes back to its own stack whatever is selected, and to an empty slot once its
+		// stack is removed.
+		ClickGridCell(1, 1);
+		ClickListItem(1);
+		ClickGridCell(1, 1);
+		Assert.Equal(new[] { 64, 64 }, new[] { scene.inventory.PlayerItems[1].getCount(), scene.inventory.PlayerItems[4].getCount() });
+		ClickListItem(4);
+		ClickGridCell(0, 0);
+		Game.Click(0.452f, 0.81f);
+		ClickGridCell(0, 0);
+		Assert.Contains(scene.inventory.PlayerItems, item => item.getItemName() == "Wood" && item.getCount() == 1);
 	}
 
 	[Theory]
@@ -127,6 +139,16 @@ public class InventoryGUITests
 			Game.Click(0.65f, 0.6f);
 		}
 		Assert.Equal(2, scene.inventory.PlayerItems.Single(item => item.getItemName() == "Brick").getCount());
+
+		// With every slot holding another stack, nothing is crafted and no stack is overwritten.
+		Scene full = OpenCrafting();
+		for (int slot = Names.Length; slot < full.inventory.PlayerItems.Length; slot++)
+			full.inventory.PlayerItems[slot] = new Inventory.InventoryItems(full.inventoryGUI.blockSet.GetBlock("Sand"), "Sand", 1);
+		ClickGridCell(0, 0);
+		ClickGridCell(0, 1);
+		Game.Click(0.65f, 0.6f);
+		Host.Frame();
+		Assert.Equal(new[] { "Stone", "Brick" }, new[] { full.inventory.PlayerItems[0].getItemName(), GUI.drawn.Last(t => t == "Brick" || t == "None") });
 	}
 
 	[Fact]
@@ -179,8 +201,9 @@ public class InventoryGUITests
 		Host.Frame(new[] { KeyCode.E });
 		Host.Frame(new[] { KeyCode.Escape });
 		Assert.Equal(3, InventoryGUI.windowID);
-		Assert.True(InventoryGUI.show);
-		Game.Click(0.5f, 0.32f);
+		Assert.True(InventoryGUI.show && GameStateManager.IsPause);
+		Host.Frame(new[] { KeyCode.Escape });
+		Assert.False(InventoryGUI.show || GameStateManager.IsPause);
 
 		Game.Click(0.02f, 0.03f);
 		Assert.True(InventoryGUI.show && GameStateManager.IsPause);

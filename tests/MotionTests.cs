@@ -121,5 +121,15 @@ public class MotionTests
 		stuck.Solve();
 		Assert.Equal(2, stuck.getPathSize());
 		Assert.Equal(new[,] { { 1, 1 } }, stuck.getPath()[1]);
+
+		// A walk into the last column stops there instead of reading past the grid.
+		int[,] edge = new int[7, 7];
+		edge[6, 6] = 1;
+		MazeSolver toEdge = new MazeSolver(edge, 7);
+		toEdge.setStart(4, 5);
+		toEdge.setDestination(6, 6);
+		toEdge.Solve();
+		Assert.Equal(3, toEdge.getPathSize());
+		Assert.Equal(new[,] { { 5, 6 } }, toEdge.getPath()[2]);
 	}
 }

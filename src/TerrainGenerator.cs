@@ -34,7 +34,7 @@ public class TerrainGenerator {
 	/// <summary>
 	/// First run: fills the map from the shipped world and keeps it as the player's saved world.
 	/// </summary>
-	public void generateSavedChunksFromBinaryFile2() {
+	public void generateSavedChunksFromBinaryFile() {
 		TextAsset world = Resources.Load("world") as TextAsset;
 		ReadWorld(world.bytes);
 		SaveWorld();

@@ -56,7 +56,7 @@ public class WorldGenerator : MonoBehaviour {
 		// isFirstRun is static, and the flag in PlayerPrefs is set before generation runs.
 		if(isFirstRun)
 		{
-            terrainGenerator.generateSavedChunksFromBinaryFile2();
+            terrainGenerator.generateSavedChunksFromBinaryFile();
 		}
 		else{
 			terrainGenerator.LoadWorld();
@@ -183,28 +183,28 @@ public class WorldGenerator : MonoBehaviour {
 			count = count + 3;
 		}
 
-		byte[] buf2 = new byte[count];
+		byte[] lightData = new byte[count];
 		
 		for(int i =0;i < count; i++)
 		{
-			buf2[i] = buf[i];
+			lightData[i] = buf[i];
 		}
 		// ldatas holds the byte count as text and ldata holds the raw triplets.
 		// ReadFromLightBinaryFile reads them as a pair, so both files must be written together.
 		FileStream fs = new FileStream("Assets/Resources/ldatas.bytes", FileMode.Create);
 		FileStream f = new FileStream("Assets/Resources/ldata.bytes", FileMode.Create);
 
-		StreamWriter sw_white = new StreamWriter(fs);
+		StreamWriter countWriter = new StreamWriter(fs);
 
-        BinaryWriter fsWrite = new BinaryWriter(f);
+        BinaryWriter dataWriter = new BinaryWriter(f);
 
-        fsWrite.Write(buf2);
+        dataWriter.Write(lightData);
 
-        fsWrite.Close();
+        dataWriter.Close();
         f.Close();
 		
-		sw_white.Write(count);
-        sw_white.Close();
+		countWriter.Write(count);
+        countWriter.Close();
         fs.Close();
 	}
 	
@@ -232,29 +232,27 @@ public class WorldGenerator : MonoBehaviour {
 	
 	public byte[] ReadFromLightBinaryFile()
 	{
-		TextAsset txtcontent1 = Resources.Load("ldatas") as TextAsset;
-        Stream fs = new MemoryStream(txtcontent1.bytes, false);
+		TextAsset countAsset = Resources.Load("ldatas") as TextAsset;
+        Stream fs = new MemoryStream(countAsset.bytes, false);
 
-		TextAsset txtcontent3 = Resources.Load("ldata") as TextAsset;
-        Stream f = new MemoryStream(txtcontent3.bytes, false);
+		TextAsset dataAsset = Resources.Load("ldata") as TextAsset;
+        Stream f = new MemoryStream(dataAsset.bytes, false);
 
-		StreamReader sw = new StreamReader(fs);
+		StreamReader countReader = new StreamReader(fs);
 		
         // int.Parse throws unless the ldatas text is a plain integer.
-        int len = int.Parse(sw.ReadToEnd().ToString());
+        int len = int.Parse(countReader.ReadToEnd());
 
-		byte[] myValue = new byte[len];
-
-        BinaryReader fsWrite = new BinaryReader(f);
+        BinaryReader dataReader = new BinaryReader(f);
 
         // ReadBytes returns fewer than len bytes if ldata is shorter, so the result can be shorter
         // than the count.
-        myValue = fsWrite.ReadBytes(len);
+        byte[] lightData = dataReader.ReadBytes(len);
 
-        fsWrite.Close();
+        dataReader.Close();
         f.Close();
 	
-		return myValue;
+		return lightData;
 	}
 
     private void GenerateTerrain() {

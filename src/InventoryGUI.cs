@@ -247,12 +247,10 @@ public class InventoryGUI : MonoBehaviour {
 		{
 			if(quickSelectedIndexes[i] == -1)
 			{
-				BlockData blockdata = new BlockData();
-				 int index = 0;
-				blockdata = quickBlockDatas[i];
+				BlockData blockdata = quickBlockDatas[i];
 				quickBlockDatas[i] = quickBlockDatas[i+1];
 				quickBlockDatas[i+1] = blockdata;
-				index = quickSelectedIndexes[i];
+				int index = quickSelectedIndexes[i];
 				quickSelectedIndexes[i]= quickSelectedIndexes[i+1];
 				quickSelectedIndexes[i+1]= index;
 			}

@@ -59,19 +59,19 @@ public class MapRayIntersection {
 		for (int i = 0; i < 3; i++) {					
 			float mins = blockPos[i] - 0.5f;
 			float maxs = blockPos[i] + 0.5f;
-			float rad = ray.origin[i];
+			float origin = ray.origin[i];
 			float dir = ray.direction[i];
 			
 			// A ray parallel to this axis misses unless its origin is already between the two
 			// faces.
 			if(Mathf.Abs(dir) <= float.Epsilon) {
-				if(rad < mins || rad > maxs) {
+				if(origin < mins || origin > maxs) {
 					return float.MaxValue;
 				}
 			}
 			
-			float t1 = (mins - rad) / dir;
-			float t2 = (maxs - rad) / dir;
+			float t1 = (mins - origin) / dir;
+			float t2 = (maxs - origin) / dir;
 			if(t1 > t2) {
 				float temp = t1;
 				t1 = t2; t2 = temp;

@@ -81,7 +81,7 @@ public class MazeSolver {
 	//SPEED: GOOD
 	int[,] findAdjacentPointClosestToDestination(int x, int z) {
 		
-		//#1 The max integer variable value is used as the default value to indicate failure.
+		// The max integer variable value is used as the default value to indicate failure.
 		float currDistance = calculateDistance (x, z, destinationX, destinationZ);
 		float minDistance = float.MaxValue;
 		var minDirection = int.MaxValue;

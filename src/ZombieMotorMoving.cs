@@ -1,5 +1,3 @@
-using System.Linq;
-using Enumerable = System.Linq.Enumerable;
 using UnityEngine;
 
 class ZombieMotorMoving
